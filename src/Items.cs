@@ -10,6 +10,9 @@ public class Items
         {"Mushi", new []{ 
             "Item1"
         }}
+        , {"Kabuto", new []{
+            "Item1"
+        }}
     }
 
     ;
