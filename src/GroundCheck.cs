@@ -6,13 +6,19 @@ public class GroundCheck : MonoBehaviour
 
     private void OnTriggerStay2D(Collider2D collision)
     {
-        // Stays grounded only while touching a collider on the "Platform" layer.
-        isGrounded = collision != null && collision.gameObject.layer == LayerMask.NameToLayer("Platform");
+        // Only a collider on the "Platform" layer grounds; other triggers leave the flag as it is.
+        if (collision != null && collision.gameObject.layer == LayerMask.NameToLayer("Platform"))
+        {
+            isGrounded = true;
+        }
     }
 
     private void OnTriggerExit2D(Collider2D collision)
     {
-        // Leaving any trigger clears the flag, even when another platform is still being touched.
-        isGrounded = false;
+        // Leaving a platform clears the flag, even when another platform is still being touched.
+        if (collision.gameObject.layer == LayerMask.NameToLayer("Platform"))
+        {
+            isGrounded = false;
+        }
     }
 }
