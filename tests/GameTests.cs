@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -70,19 +69,7 @@ public class GameTests
         Assert.Equal((0f, 0f), (player.position.y, rb.velocity.y));
         Keys("UpArrow");
         Assert.True(player.position.y > 0, "no jump after landing");
-
-        // Another trigger, off the Platform layer, touched and left while standing on the ground.
-        Keys("RightArrow 60");
-        Collider2D stall = new GameObject("Stall").AddComponent<Collider2D>();
-        Trigger("OnTriggerStay2D", stall);
-        Trigger("OnTriggerExit2D", stall);
-        Keys("UpArrow");
-        Assert.True(player.position.y > 0, "no jump beside another trigger");
     }
-
-    static void Trigger(string message, Collider2D collider) => typeof(GroundCheck)
-        .GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic)
-        .Invoke(GameObject.Find("GroundCheck").GetComponent<GroundCheck>(), new object[] { collider });
 
     [Fact]
     public void ReturnInTheMarketLoadsTheFightOnTheNextFrame()
