@@ -169,7 +169,7 @@ public class Cursor : MonoBehaviour
             dropDownArrows[0].SetActive(false);
         }
 
-        // The up arrow shows when more than three entries remain below the top visible one; with
+        // The down arrow shows when more than three entries remain below the top visible one; with
         // four entries and top at 0, 0 < 1 shows it.
         if(dropDownIndex - (position[position.Length - 1] - 49) < dropDownContent.Length - 3)
         {
